@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MenuPage : MonoBehaviour {
+
+	public static int lvlscore, totalscore, currentLevel, lvlcoins;
+}
