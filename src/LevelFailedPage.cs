@@ -69,6 +69,7 @@ public class LevelFailedPage : MonoBehaviour {
 
 		lvlScoreTxt.text = MenuPage.lvlscore.ToString();
 		totalScoreTxt.text = MenuPage.totalscore.ToString();
+		StartCoroutine("forscore");
 	}//---------Start-------------------
 
 	void Update () 

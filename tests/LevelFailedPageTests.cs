@@ -48,4 +48,16 @@ public class LevelFailedPageTests {
 		Scene.Frame(30);
 		Assert.Equal(Time.time * 10f, GameObject.Find("Plane").renderer.material.mainTextureOffset.x);
 	}
+
+	[Fact]
+	public void FollowUpAdComesOnlyAfterSixTenthsOfASecond() {
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		Program.Lay(800, 480, 3, 120, 500);
+		int Ads() { return output.ToString().Split("ShowAd LEVEL_FAIL").Length - 1; }
+		Scene.Frame(30);
+		Assert.Equal(1, Ads());
+		Scene.Frame(12);
+		Assert.Equal(2, Ads());
+	}
 }
