@@ -63,9 +63,9 @@ public class LevelFailedPage : MonoBehaviour {
 		resolutionIndependent ();
 		
 		// Only y is animated, so the panels slide vertically to their marker positions.
-		iTween.MoveTo(menuup.gameObject,iTween.Hash("y",upmainposs.transform.position.y,"time",0.1f,"easetype","easeIntExpo"));
-		iTween.MoveTo(menudown.gameObject,iTween.Hash("y",downmainposs.transform.position.y,"time",0.1f,"easetype","easeIntExpo"));
-		iTween.MoveTo(scoreObj.gameObject,iTween.Hash("y",downmainposs.transform.position.y,"time",0.1f,"easetype","easeIntExpo"));
+		iTween.MoveTo(menuup.gameObject,iTween.Hash("y",upmainposs.transform.position.y,"time",0.1f,"easetype","easeInExpo"));
+		iTween.MoveTo(menudown.gameObject,iTween.Hash("y",downmainposs.transform.position.y,"time",0.1f,"easetype","easeInExpo"));
+		iTween.MoveTo(scoreObj.gameObject,iTween.Hash("y",downmainposs.transform.position.y,"time",0.1f,"easetype","easeInExpo"));
 
 		lvlScoreTxt.text = MenuPage.lvlscore.ToString();
 		totalScoreTxt.text = MenuPage.totalscore.ToString();
