@@ -129,14 +129,14 @@ public class LevelFailedPage : MonoBehaviour {
 
 
 	void Awake(){
-		if((OBMENOAdsManager.Instance)){
+		if(OBMENOAdsManager.Instance){
 			OBMENOAdsManager.Instance.ShowPopupAd(GameState.LEVEL_FAIL);
 		}
 	}//----------- Awake ------------
 	
 	void ShowAdd()
 	{
-		if((OBMENOAdsManager.Instance)){
+		if(OBMENOAdsManager.Instance){
 			OBMENOAdsManager.Instance.ShowAd(GameState.LEVEL_FAIL);
 		}
 	}//---------------- ShowAdd ----------------------
@@ -145,7 +145,7 @@ public class LevelFailedPage : MonoBehaviour {
 	{
 		
 		yield return new WaitForSeconds(0.6f);
-		if((OBMENOAdsManager.Instance)){
+		if(OBMENOAdsManager.Instance){
 			OBMENOAdsManager.Instance.ShowAd(GameState.LEVEL_FAIL);
 		}
 		countactive = true;
