@@ -83,7 +83,6 @@ public class LevelFailedPage : MonoBehaviour {
 		// The offset grows with time without limit and depends on the sky texture wrapping to
 		// scroll.
 		menuSky1.renderer.material.mainTextureOffset = new Vector2 (Time.time * movementSpeed, 0);
-		RaycastHit hit;
 	}//------------- Update ------------
 	
 	

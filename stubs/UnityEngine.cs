@@ -99,8 +99,6 @@ public class GUIStyle { }
 
 public struct Ray { }
 
-public struct RaycastHit { }
-
 public class Camera : Component {
 	public Ray ScreenPointToRay(Vector3 position) { return new Ray(); }
 }
